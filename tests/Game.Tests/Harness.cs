@@ -52,6 +52,9 @@ namespace GoryCyberWest.Tests
         /// <summary>Runs a new Game1 with the script; fails when the script fails.</summary>
         public static void Run(Func<Harness, IEnumerable> body, int pads = 0)
         {
+            // SDL unloads EGL when a game ends, but MonoGame keeps the GL entry points it took from
+            // it: holding one more reference keeps them valid for the next Game1 in this process.
+            NativeLibrary.Load("libEGL.so.1");
             Guide.IsTrialMode = true;
             Guide.IsVisible = false;
             for (PlayerIndex i = PlayerIndex.One; i <= PlayerIndex.Four; i++)
@@ -138,6 +141,23 @@ namespace GoryCyberWest.Tests
         {
             for (int i = 0; i < count; i++)
                 yield return null;
+        }
+
+        /// <summary>From the splash screen to the title menu.</summary>
+        public IEnumerable ToTitleMenu()
+        {
+            yield return Until(() => Get<int>("GameBegin") == 1, 3);
+            yield return Tap(Keys.A);
+        }
+
+        /// <summary>From the versus screen through walk-in, taunt and "get ready" to the wait phase.</summary>
+        public IEnumerable ToWaitPhase(params PlayerIndex[] pad)
+        {
+            yield return pad.Length > 0 ? Tap(Buttons.A, pad) : Tap(Keys.A);
+            yield return Until(() => Get<int>("Duelscene") == 1);
+            yield return Until(() => Get<int>("Textanzeige") == 3);
+            yield return pad.Length > 0 ? Tap(Buttons.A, pad) : Tap(Keys.A);
+            yield return Until(() => Get<int>("Duelshootout") == 1);
         }
 
         /// <summary>Presses and releases a key, each held until Game1 has read it.</summary>
