@@ -1283,9 +1283,9 @@ namespace GoryCyberWest
         }
         private void UpdateDuel(GameTime gameTime)
         {
-            // This check runs before the Start-button check, so the pause overlay opens whenever
-            // it is true, independent of any button press.
-            if (!Guide.IsVisible && currentGamePadState.IsConnected)
+            // This check runs before the Start-button check, so the pause overlay opens while the
+            // Guide is shown, independent of any button press.
+            if (Guide.IsVisible)
             {
                 Paused = 1;
             }
@@ -1642,7 +1642,7 @@ namespace GoryCyberWest
             // 2), not on the setup, round or victory screens.
             if (TwoPlayerMode > 1 && TwoPlayerMode < 3)
             {
-                if (!Guide.IsVisible && currentGamePadState.IsConnected && currentGamePadPlayer2State.IsConnected)
+                if (Guide.IsVisible)
                 {
                     Paused = 1;
                 }

@@ -35,12 +35,16 @@ namespace GoryCyberWest.Tests
         static readonly Buttons[] PadButtons =
         {
             Buttons.A, Buttons.B, Buttons.X, Buttons.Y, Buttons.Back, Buttons.BigButton, Buttons.Start,
+            Buttons.LeftStick, Buttons.RightStick, Buttons.LeftShoulder, Buttons.RightShoulder, Buttons.DPadUp, Buttons.DPadDown,
         };
 
         public readonly Game1 Game1;
         readonly Stack<IEnumerator> script = new Stack<IEnumerator>();
         readonly List<IntPtr> pads = new List<IntPtr>();
         Exception failure;
+
+        /// <summary>The game time of the update that runs the script now.</summary>
+        public TimeSpan Now;
 
         Harness(Game1 game, Func<Harness, IEnumerable> body)
             : base(game)
@@ -63,7 +67,12 @@ namespace GoryCyberWest.Tests
             {
                 var harness = new Harness(game, body);
                 for (int i = 0; i < pads; i++)
+                {
                     harness.pads.Add(SDL_JoystickOpen(SDL_JoystickAttachVirtual(1, 6, 15, 0)));
+                    // A trigger's axis rests at its lowest value; 0 is a half-pulled trigger.
+                    SDL_JoystickSetVirtualAxis(harness.pads[i], 4, short.MinValue);
+                    SDL_JoystickSetVirtualAxis(harness.pads[i], 5, short.MinValue);
+                }
                 game.Components.Add(harness);
                 try
                 {
@@ -81,6 +90,7 @@ namespace GoryCyberWest.Tests
 
         public override void Update(GameTime gameTime)
         {
+            Now = gameTime.TotalGameTime;
             try
             {
                 while (script.Count > 0)
@@ -197,7 +207,7 @@ namespace GoryCyberWest.Tests
         {
             SDL_JoystickSetVirtualAxis(pads[(int)player], 5, short.MaxValue);
             yield return Until(() => GamePad.GetState(player).Triggers.Right > 0.4f);
-            SDL_JoystickSetVirtualAxis(pads[(int)player], 5, 0);
+            SDL_JoystickSetVirtualAxis(pads[(int)player], 5, short.MinValue);
             yield return Until(() => GamePad.GetState(player).Triggers.Right < 0.4f);
         }
     }
