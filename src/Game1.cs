@@ -1618,6 +1618,10 @@ namespace GoryCyberWest
                         {
                             Introscene = 0;
                             Gamemode = 6;
+                            // The press is consumed so UpdateOutro, later in this update, does not
+                            // skip the first outro page.
+                            previousGamePadState = currentGamePadState;
+                            previousKeyboardState = currentKeyboardState;
                         }
                         if (Arcademode == 1 && WonDuels == 25 && DuelWinner == 0)
                         {
@@ -1625,6 +1629,7 @@ namespace GoryCyberWest
                             // pages and goes straight to the auto-advancing credits.
                             Introscene = 6;
                             Gamemode = 6;
+                            previousCreditsTime = gameTime.TotalGameTime;
                         }
                         // A loss or a too-early shot leaves WonDuels unchanged, so the same
                         // opponent is chosen again in story mode.
