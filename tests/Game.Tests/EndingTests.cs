@@ -12,6 +12,9 @@ namespace GoryCyberWest.Tests
         /// <summary>Wins the duel from the versus screen and confirms the result.</summary>
         static IEnumerable WinDuel(Harness h)
         {
+            // The enemy's 17 or 20 updates could pass in one catch-up burst on a slow machine,
+            // before the press is read.
+            h.Set("EnemyTimeCounter", 150);
             yield return h.ToWaitPhase();
             yield return h.Until(() => h.Get<int>("Duelshootout") == 2, 6);
             yield return h.Tap(Keys.A);
