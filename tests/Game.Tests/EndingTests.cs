@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Linq;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
 using Xunit;

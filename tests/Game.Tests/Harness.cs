@@ -46,6 +46,13 @@ namespace GoryCyberWest.Tests
         /// <summary>The game time of the update that runs the script now.</summary>
         public TimeSpan Now;
 
+        // SDL unloads EGL when a game ends, but MonoGame keeps the GL entry points it took from it:
+        // holding one more reference keeps them valid for the next Game1 in this process.
+        static Harness()
+        {
+            NativeLibrary.Load("libEGL.so.1");
+        }
+
         Harness(Game1 game, Func<Harness, IEnumerable> body)
             : base(game)
         {
@@ -56,9 +63,6 @@ namespace GoryCyberWest.Tests
         /// <summary>Runs a new Game1 with the script; fails when the script fails.</summary>
         public static void Run(Func<Harness, IEnumerable> body, int pads = 0)
         {
-            // SDL unloads EGL when a game ends, but MonoGame keeps the GL entry points it took from
-            // it: holding one more reference keeps them valid for the next Game1 in this process.
-            NativeLibrary.Load("libEGL.so.1");
             Guide.IsTrialMode = true;
             Guide.IsVisible = false;
             for (PlayerIndex i = PlayerIndex.One; i <= PlayerIndex.Four; i++)
@@ -153,11 +157,11 @@ namespace GoryCyberWest.Tests
                 yield return null;
         }
 
-        /// <summary>From the splash screen to the title menu.</summary>
-        public IEnumerable ToTitleMenu()
+        /// <summary>From the splash screen to the title menu, by A or by Start on the given pad.</summary>
+        public IEnumerable ToTitleMenu(params PlayerIndex[] pad)
         {
             yield return Until(() => Get<int>("GameBegin") == 1, 3);
-            yield return Tap(Keys.A);
+            yield return pad.Length > 0 ? Tap(Buttons.Start, pad) : Tap(Keys.A);
         }
 
         /// <summary>From the versus screen through walk-in, taunt and "get ready" to the wait phase.</summary>
@@ -195,7 +199,7 @@ namespace GoryCyberWest.Tests
             yield return Hold(button, false, players);
         }
 
-        public IEnumerable Hold(Buttons button, bool down, params PlayerIndex[] players)
+        IEnumerable Hold(Buttons button, bool down, params PlayerIndex[] players)
         {
             foreach (PlayerIndex player in players)
                 SDL_JoystickSetVirtualButton(pads[(int)player], Array.IndexOf(PadButtons, button), (byte)(down ? 1 : 0));

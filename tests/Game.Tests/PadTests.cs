@@ -15,8 +15,7 @@ namespace GoryCyberWest.Tests
         static IEnumerable ToTwoPlayerBanner(Harness h)
         {
             Guide.IsTrialMode = false;
-            yield return h.Until(() => h.Get<int>("GameBegin") == 1, 3);
-            yield return h.Tap(Buttons.Start, One);
+            yield return h.ToTitleMenu(One);
             yield return h.Tap(Buttons.DPadDown, One);
             yield return h.Tap(Buttons.DPadDown, One);
             yield return h.Tap(Buttons.A, One);
@@ -114,8 +113,7 @@ namespace GoryCyberWest.Tests
 
         static IEnumerable PauseBothDuels(Harness h)
         {
-            yield return h.Until(() => h.Get<int>("GameBegin") == 1, 3);
-            yield return h.Tap(Buttons.Start, One);
+            yield return h.ToTitleMenu(One);
             yield return h.Tap(Buttons.A, One);
             for (int page = 0; page < 15; page++)
                 yield return h.Tap(Buttons.A, One);
