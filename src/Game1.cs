@@ -2077,8 +2077,7 @@ namespace GoryCyberWest
                         previousTauntTime = gameTime.TotalGameTime;
                         Paused = 0;
                     }
-                    if ((currentKeyboardState.IsKeyDown(Keys.Enter) && previousKeyboardState.IsKeyUp(Keys.Enter))
-                        || (currentGamePadState.Buttons.X == ButtonState.Pressed && previousGamePadState.Buttons.X == ButtonState.Released)
+                    if ((currentGamePadState.Buttons.X == ButtonState.Pressed && previousGamePadState.Buttons.X == ButtonState.Released)
                         || (currentGamePadPlayer2State.Buttons.X == ButtonState.Pressed && previousGamePadPlayer2State.Buttons.X == ButtonState.Released))
                     {
                         HowToScreen = 1;
@@ -2086,7 +2085,7 @@ namespace GoryCyberWest
                     }
                     // Back leaves the match for the title menu. TwoPlayerMode is cleared so Draw
                     // and Update return to the single-player layout.
-                    if ((currentKeyboardState.IsKeyDown(Keys.Enter) && previousKeyboardState.IsKeyUp(Keys.Enter))
+                    if ((currentKeyboardState.IsKeyDown(Keys.Escape) && previousKeyboardState.IsKeyUp(Keys.Escape))
                         || (currentGamePadState.Buttons.Back == ButtonState.Pressed && previousGamePadState.Buttons.Back == ButtonState.Released)
                         || (currentGamePadPlayer2State.Buttons.Back == ButtonState.Pressed && previousGamePadPlayer2State.Buttons.Back == ButtonState.Released))
                     {
@@ -2123,15 +2122,14 @@ namespace GoryCyberWest
                         previousTauntTime = gameTime.TotalGameTime;
                         Paused = 0;
                     }
-                    if ((currentKeyboardState.IsKeyDown(Keys.Enter) && previousKeyboardState.IsKeyUp(Keys.Enter))
-                        || (currentGamePadState.Buttons.X == ButtonState.Pressed && previousGamePadState.Buttons.X == ButtonState.Released))
+                    if (currentGamePadState.Buttons.X == ButtonState.Pressed && previousGamePadState.Buttons.X == ButtonState.Released)
                     {
                         HowToScreen = 1;
                         PausemenuscreenTexture = HowtomenuTexture;
                     }
                     // Single-player modes are cleared as well, so the menu can start arcade or
                     // story mode again from scratch.
-                    if ((currentKeyboardState.IsKeyDown(Keys.Enter) && previousKeyboardState.IsKeyUp(Keys.Enter))
+                    if ((currentKeyboardState.IsKeyDown(Keys.Escape) && previousKeyboardState.IsKeyUp(Keys.Escape))
                         || (currentGamePadState.Buttons.Back == ButtonState.Pressed && previousGamePadState.Buttons.Back == ButtonState.Released))
                     {
                         TwoPlayerMode = 0;

@@ -133,6 +133,7 @@ namespace GoryCyberWest.Tests
             Assert.True(h.Get<TimeSpan>("previousTauntTime") > paused);
             Assert.True(h.Get<TimeSpan>("previousShootoutwaitTime") > paused);
             yield return h.Until(() => h.Get<int>("Duelscene") == 1);
+            yield return EnterPausesAndResumes(h, 5);
 
             Guide.IsVisible = true;
             yield return null;
@@ -162,10 +163,22 @@ namespace GoryCyberWest.Tests
             yield return h.Tap(Buttons.A, Two);
             Assert.Equal(0, h.Get<int>("Paused"));
             yield return h.Until(() => h.Get<int>("Duelscene") == 1);
+            yield return EnterPausesAndResumes(h, 7);
             yield return h.Tap(Buttons.Start, One);
             yield return h.Tap(Buttons.Back, Two);
             Assert.Equal(0, h.Get<int>("Gamemode"));
             Assert.Equal(0, h.Get<int>("TwoPlayerMode"));
+        }
+
+        /// <summary>On the pause page Enter only resumes: the duel goes on in its game mode.</summary>
+        static IEnumerable EnterPausesAndResumes(Harness h, int gamemode)
+        {
+            yield return h.Tap(Keys.Enter);
+            Assert.Equal(1, h.Get<int>("Paused"));
+            yield return h.Tap(Keys.Enter);
+            Assert.Equal(0, h.Get<int>("Paused"));
+            Assert.Equal(gamemode, h.Get<int>("Gamemode"));
+            Assert.Equal(0, h.Get<int>("HowToScreen"));
         }
     }
 }
