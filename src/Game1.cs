@@ -1310,6 +1310,7 @@ namespace GoryCyberWest
 
             if (gameTime.TotalGameTime - previousIntroTime > IntroTime)
             {
+                previousIntroTime = gameTime.TotalGameTime;
 
                 // Duelintrostep 0 and 1 are the two halves of a step. Y rises from 190 to below
                 // 180, then falls back past 190 and plays the step sound. Values 2 to 10 are a
