@@ -1061,7 +1061,7 @@ namespace GoryCyberWest
                         herodeadTexture = hero1deadTexture;
                         HeroWeapon = 1;
                         KillInterval = 10;
-                        player1Texture = herowalkTexture; ;
+                        player1Texture = herowalkTexture;
                         player2Texture = gegnerwalkTexture;
                     }
                     if (decide == 1)
@@ -1124,7 +1124,7 @@ namespace GoryCyberWest
                         herodeadTexture = hero1deadTexture;
                         HeroWeapon = 1;
                         KillInterval = 10;
-                        player1Texture = herowalkTexture; ;
+                        player1Texture = herowalkTexture;
                         player2Texture = gegnerwalkTexture;
                     }
                     if (decide == 4)
@@ -1753,12 +1753,12 @@ namespace GoryCyberWest
             {
                 TitleTexture = Player1WinScreenTexture;
                 TwoPlayerMode = 3;
-            };
+            }
             if (victorystarcountplayer2 == 2)
             {
                 TitleTexture = Player2WinScreenTexture;
                 TwoPlayerMode = 3;
-            };
+            }
             if (victorystarcountplayer1 == 1) victorystarsplayer1Texture = victorystars1aTexture;
             if (victorystarcountplayer1 == 2) victorystarsplayer1Texture = victorystars2Texture;
             if (victorystarcountplayer2 == 1) victorystarsplayer2Texture = victorystars1bTexture;
