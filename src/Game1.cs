@@ -1451,7 +1451,7 @@ namespace GoryCyberWest
                     // the sequence ends when it drops to -1. Example: KillInterval 10 gives ten
                     // bursts, then one empty tick, about 2.4 s in all. KillInterval 1 gives one
                     // burst and one empty tick.
-                    if (gameTime.TotalGameTime - previousKillTime > KillTime && KillInterval > (-2))
+                    if (gameTime.TotalGameTime - previousKillTime > KillTime && KillInterval > -2)
                     {
                         // HeroWeapon picks the kill effect. 1 is the repeated minigun burst with
                         // blood at a random height, 2 is a single hard-gun shot, 3 is the
@@ -1883,7 +1883,7 @@ namespace GoryCyberWest
             {
                 if (DuelWinner == 0)
                 {
-                    if (gameTime.TotalGameTime - previousKillTime > KillTime && KillInterval > (-2))
+                    if (gameTime.TotalGameTime - previousKillTime > KillTime && KillInterval > -2)
                     {
                         player1Texture = heroshootTexture;
                         player2Texture = gegnerdeadTexture;
@@ -2240,13 +2240,13 @@ namespace GoryCyberWest
 
             // TwoPlayerMode 0 and 1 are full-screen pictures, and from 2 on the duel scene is
             // drawn instead.
-            if ((Gamemode == 4 || Gamemode == 6 || (Gamemode == 7 && TwoPlayerMode > -1 && TwoPlayerMode < 2)))
+            if (Gamemode == 4 || Gamemode == 6 || (Gamemode == 7 && TwoPlayerMode > -1 && TwoPlayerMode < 2))
             {
                 spriteBatch.Draw(TitleTexture, Vector2.Zero, Color.White);
 
             }
 
-            if ((Gamemode == 5 || (Gamemode == 7 && TwoPlayerMode > 1)))
+            if (Gamemode == 5 || (Gamemode == 7 && TwoPlayerMode > 1))
             {
                 // The drawing order is background, fighters, effects, frame, text and banners, so
                 // each layer covers the one before it.
