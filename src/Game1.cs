@@ -2074,7 +2074,6 @@ namespace GoryCyberWest
                         previousShootoutwaitTime = gameTime.TotalGameTime;
                         previousEnemyDrawTime = gameTime.TotalGameTime;
                         previousKillTime = gameTime.TotalGameTime;
-                        previousShootoutwaitTime = gameTime.TotalGameTime;
                         previousTauntTime = gameTime.TotalGameTime;
                         Paused = 0;
                     }
@@ -2119,7 +2118,6 @@ namespace GoryCyberWest
                         previousShootoutwaitTime = gameTime.TotalGameTime;
                         previousEnemyDrawTime = gameTime.TotalGameTime;
                         previousKillTime = gameTime.TotalGameTime;
-                        previousShootoutwaitTime = gameTime.TotalGameTime;
                         previousTauntTime = gameTime.TotalGameTime;
                         Paused = 0;
                     }
