@@ -2264,13 +2264,13 @@ namespace GoryCyberWest
                 {
                     spriteBatch.Draw(TextboxobenTexture, Vector2.Zero, Color.White);
                     spriteBatch.DrawString(font, taunt,
-                    new Vector2(310, 135), new Color(255, 255, 255, 255));
+                    new Vector2(310, 135), Color.White);
                 }
                 if (Textanzeige > 1)
                 {
                     spriteBatch.Draw(TextboxuntenTexture, Vector2.Zero, Color.White);
                     spriteBatch.DrawString(font, answer,
-                    new Vector2(310, 538), new Color(255, 255, 255, 255));
+                    new Vector2(310, 538), Color.White);
                 }
                 if (Textanzeige == 3)
                     spriteBatch.Draw(GetreadyButtonTexture, new Vector2(500, 300), Color.White);
@@ -2315,11 +2315,11 @@ namespace GoryCyberWest
                 {
                     // The level shown is one-based, while WonDuels counts from 0.
                     spriteBatch.DrawString(font, " Level " + (WonDuels + 1),
-                          new Vector2(550, 70), new Color(255, 255, 255, 255));
+                          new Vector2(550, 70), Color.White);
                     spriteBatch.DrawString(font, "  Your Time: " + YourTimeCounter,
-                          new Vector2(200, 70), new Color(255, 255, 255, 255));
+                          new Vector2(200, 70), Color.White);
                     spriteBatch.DrawString(font, " Enemy Time: " + EnemyTimeCounter,
-                          new Vector2(800, 70), new Color(255, 255, 255, 255));
+                          new Vector2(800, 70), Color.White);
                 }
                 else
                 {
