@@ -1010,7 +1010,7 @@ namespace GoryCyberWest
             }
         }
 
-        private void UpdateDuelEnemyShow(GameTime gametime)
+        private void UpdateDuelEnemyShow(GameTime gameTime)
         {
             if (DecideEnemy == 0)
             {
